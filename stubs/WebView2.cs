@@ -1,0 +1,110 @@
+// Stand-in for the WebView2 browser control and the WebView2.DevTools.Dom library: both need Edge on
+// Windows. It loads the page at a file: or http: URL, parses it with AngleSharp and answers the DOM
+// calls that the program makes on it; it runs no script and draws no page.
+using AngleSharp;
+using AngleSharp.Dom;
+using AngleSharp.Html.Dom;
+using System;
+using System.IO;
+using System.Net;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+
+namespace Microsoft.Web.WebView2.Core
+{
+    public class CoreWebView2NavigationCompletedEventArgs : EventArgs { }
+
+    public class CoreWebView2
+    {
+        public IDocument Document { get; private set; }
+        public event EventHandler<CoreWebView2NavigationCompletedEventArgs> NavigationCompleted;
+
+        public void Navigate(string uri) => _ = LoadAsync(uri);
+
+        private async Task LoadAsync(string uri)
+        {
+            try
+            {
+                var url = new Uri(uri);
+                string html = url.IsFile ? File.ReadAllText(url.LocalPath) : await new WebClient().DownloadStringTaskAsync(url);
+                Document = await BrowsingContext.New().OpenAsync(r => r.Content(html).Address(uri));
+            }
+            catch (Exception)
+            {
+                Document = await BrowsingContext.New().OpenNewAsync(uri);
+            }
+            NavigationCompleted?.Invoke(this, new CoreWebView2NavigationCompletedEventArgs());
+        }
+    }
+}
+
+namespace Microsoft.Web.WebView2.WinForms
+{
+    using Microsoft.Web.WebView2.Core;
+
+    public class WebView2 : Control
+    {
+        public CoreWebView2 CoreWebView2 { get; private set; }
+
+        public Task EnsureCoreWebView2Async()
+        {
+            if (CoreWebView2 == null) CoreWebView2 = new CoreWebView2();
+            return Task.CompletedTask;
+        }
+    }
+}
+
+namespace WebView2.DevTools.Dom
+{
+    using Microsoft.Web.WebView2.Core;
+
+    public static class DevToolsContextExtensions
+    {
+        public static Task<WebView2DevToolsContext> CreateDevToolsContextAsync(this CoreWebView2 core) =>
+            Task.FromResult(new WebView2DevToolsContext(core));
+    }
+
+    /// <summary>The DOM of whatever page the browser shows now.</summary>
+    public class WebView2DevToolsContext
+    {
+        private readonly CoreWebView2 core;
+
+        public WebView2DevToolsContext(CoreWebView2 core) => this.core = core;
+
+        public Task<HtmlElement> QuerySelectorAsync(string selector)
+        {
+            IElement element = core.Document?.QuerySelector(selector);
+            return Task.FromResult(element == null ? null : new HtmlElement(element));
+        }
+    }
+
+    public class HtmlElement
+    {
+        private static readonly Regex FunctionForm = new Regex(@"^\(\)\s*=>\s*(this|arguments\[0\])\.(\w+)(?:\('([^']*)'\))?$");
+        private readonly IElement element;
+
+        public HtmlElement(IElement element) => this.element = element;
+
+        public Task<string> GetInnerTextAsync() => Task.FromResult(element.TextContent.Trim());
+
+        /// <summary>Evaluates "() => this.prop", "() => arguments[0].prop" or a getAttribute('name') call on them.</summary>
+        public Task<T> EvaluateFunctionAsync<T>(string script, params object[] args)
+        {
+            Match m = FunctionForm.Match(script ?? "");
+            IElement target = m.Groups[1].Value == "this" ? element : (args.Length > 0 ? args[0] as HtmlElement : null)?.element;
+            if (!m.Success || target == null)
+                throw new InvalidOperationException("Evaluation failed: " + script);
+            object value;
+            switch (m.Groups[2].Value)
+            {
+                case "getAttribute" when m.Groups[3].Success: value = target.GetAttribute(m.Groups[3].Value); break;
+                case "innerHTML": value = target.InnerHtml; break;
+                case "innerText": value = target.TextContent.Trim(); break;
+                case "href": value = (target as IHtmlAnchorElement)?.Href; break;
+                default: throw new InvalidOperationException("Evaluation failed: " + script);
+            }
+            return Task.FromResult((T)value);
+        }
+    }
+}
