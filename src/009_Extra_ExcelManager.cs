@@ -1,4 +1,3 @@
-using SunnyUI;
 using System.Windows.Forms;
 
 namespace Obsalin

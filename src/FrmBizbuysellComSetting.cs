@@ -1,4 +1,3 @@
-using Serenity.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -163,7 +162,7 @@ namespace Obsalin
 
                     if (string.IsNullOrEmpty(FilterPhoneInitial.Text) == false)
                     {
-                        string[] PhoneInitialArr = FilterPhoneInitial.Text.Split(SERT("Ử", 1667964631), StringSplitOptions.None);
+                        string[] PhoneInitialArr = FilterPhoneInitial.Text.Split(new[] { SERT("Ử", 1667964631) }, StringSplitOptions.None);
                         List<string> lst = new List<string>();
                         foreach (string item in PhoneInitialArr)
                         {
