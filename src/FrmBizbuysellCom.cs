@@ -6,6 +6,8 @@ using System.Threading.Tasks;
 using System.Text.RegularExpressions;
 using Sunny.UI;
 using WebView2.DevTools.Dom;
+using Obsalin.Entities;
+using CT = Obsalin.TranslationText;
 
 namespace Obsalin
 {
@@ -84,7 +86,6 @@ namespace Obsalin
             {
               tmpDetail.Address = await elementOutput.EvaluateFunctionAsync<string>("() => arguments[0].href", elementOutput);
               tmpDetail.Address = StringHelper.GetBetween(tmpDetail.Address, Module1.SERT("说许", 983534469), Module1.SERT("亶", 373706384))
-                .Replace(Module1.SERT("", 855243436), Module1.SERT("곁", 853060833))
                 .Replace(Module1.SERT("侖侁俰", 1891848115), Module1.SERT("\uE8D3", 644737279))
                 .Replace(Module1.SERT("ꫢꫵꪤ", 1017096903), Module1.SERT("ㆯ", 1023422851))
                 .Replace(Module1.SERT("ᕴ", 2094863711), Module1.SERT("\uDFBA", 784654234))
@@ -98,9 +99,6 @@ namespace Obsalin
             elementOutput = await WebView2Helper.FindElementSafe(this.Driver, "span.business-name", true);
             if (elementOutput != null)
               tmpDetail.Website = await elementOutput.EvaluateFunctionAsync<string>("() => this.innerHTML", elementOutput);
-            elementOutput = await WebView2Helper.FindElementSafe(this.Driver, "a.project-image-link", true);
-            if (elementOutput != null)
-              tmpDetail.Photo = await elementOutput.EvaluateFunctionAsync<string>(Module1.SERT("", 1406710533), elementOutput);
             elementOutput = await WebView2Helper.FindElementSafe(this.Driver, "td.location", true);
             if (elementOutput != null)
               tmpDetail.LocatedIn = await elementOutput.GetInnerTextAsync();
@@ -248,7 +246,7 @@ namespace Obsalin
         }
         pos = 26;
         this.Browser.WebView.CoreWebView2.Navigate(lastUrl);
-        string toast = BaseConfig<CT>.Current.Completed.Replace(Module1.SERT("", 730954705), this.ToolName);
+        string toast = BaseConfig<CT>.Current.Completed;
         this.AddLog(toast, "時間:", true);
         this.ShowSuccessDialog(toast, true);
       }
