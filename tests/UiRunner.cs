@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -10,29 +9,34 @@ using Xunit;
 
 namespace Obsalin.Tests
 {
-    /// <summary>Runs a test body on a thread with a Windows Forms message loop, as the program runs.</summary>
+    /// <summary>Runs test bodies on one thread with a Windows Forms message loop, as the program runs.</summary>
     public static class UiRunner
     {
-        public static void Run(Func<Task> body)
+        private static readonly Lazy<SynchronizationContext> Ui = new Lazy<SynchronizationContext>(() =>
         {
-            Exception error = null;
+            var ready = new TaskCompletionSource<SynchronizationContext>();
             var thread = new Thread(() =>
             {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-                SynchronizationContext.Current.Post(async _ =>
-                {
-                    try { await body(); }
-                    catch (Exception e) { error = e; }
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Close();
-                    await Task.Delay(50);
-                    Application.ExitThread();
-                }, null);
+                var context = new WindowsFormsSynchronizationContext();
+                SynchronizationContext.SetSynchronizationContext(context);
+                ready.SetResult(context);
                 Application.Run();
-            });
+            }) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromMinutes(2)), "the window did not finish");
-            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+            return ready.Task.Result;
+        });
+
+        public static void Run(Func<Task> body)
+        {
+            var done = new TaskCompletionSource<bool>();
+            Ui.Value.Post(async _ =>
+            {
+                try { await body(); done.SetResult(true); }
+                catch (Exception e) { done.SetException(e); }
+                finally { foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Close(); }
+            }, null);
+            Assert.True(done.Task.Wait(TimeSpan.FromMinutes(2)), "the window did not finish");
         }
 
         /// <summary>Lets the message loop run, then waits for <paramref name="find"/> to find something.</summary>
