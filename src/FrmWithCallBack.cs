@@ -132,7 +132,7 @@ namespace Obsalin
                 lead.Progres = 2;
                 Datas.Add(lead);
                 Session.JmlInsert++;
-                Datas = Datas;
+                Datas = datas; // binds again, so the grid shows the new row
             }
         }
 
