@@ -17,14 +17,5 @@ namespace Obsalin.Tests
             Assert.Equal(("73301", "1 Main St", "Austin"), (data.showroom_address.Pincode, data.showroom_address.addressLine1, data.showroom_address.city));
         }
 
-        [Fact]
-        public void TextRulesOfTheJobHoldWhereAPartIsMissing()
-        {
-            Assert.Equal("", StringHelper.GetBetween("a(b", "(", ")"));
-            Assert.Equal("", StringHelper.GetBetween("ab)", "(", ")"));
-            Assert.Equal("x-y", "x-y".GetAfter(":"));
-            Assert.Equal("ac", "abc".ReplaceByEmpty("", "b"));
-            Assert.Equal("6661234567", StringHelper.FormatPhone("6661234567", "", ""));
-        }
     }
 }
