@@ -16,6 +16,5 @@ namespace Obsalin.Tests
             Assert.Equal((9000000000L, "1.jpg"), (data.images[0].id, data.images[0].url));
             Assert.Equal(("73301", "1 Main St", "Austin"), (data.showroom_address.Pincode, data.showroom_address.addressLine1, data.showroom_address.city));
         }
-
     }
 }
