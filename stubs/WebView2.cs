@@ -20,7 +20,9 @@ namespace Microsoft.Web.WebView2.Core
         public IDocument Document { get; private set; }
         public event EventHandler<CoreWebView2NavigationCompletedEventArgs> NavigationCompleted;
 
-        public void Navigate(string uri) => _ = LoadAsync(uri);
+        /// <summary>Starts loading the page; a URI that isn't absolute is refused at once, as the browser does.</summary>
+        public void Navigate(string uri) =>
+            _ = Uri.TryCreate(uri, UriKind.Absolute, out _) ? LoadAsync(uri) : throw new ArgumentException("Value does not fall within the expected range.", nameof(uri));
 
         private async Task LoadAsync(string uri)
         {
@@ -81,27 +83,33 @@ namespace WebView2.DevTools.Dom
 
     public class HtmlElement
     {
-        private static readonly Regex FunctionForm = new Regex(@"^\(\)\s*=>\s*(this|arguments\[0\])\.(\w+)(?:\('([^']*)'\))?$");
+        private static readonly Regex FunctionForm = new Regex(@"^\(?(\w*)\)?\s*=>\s*(arguments\[0\]|\w+)\.(\w+)(\('([^']*)'\))?$");
         private readonly IElement element;
 
         public HtmlElement(IElement element) => this.element = element;
 
         public Task<string> GetInnerTextAsync() => Task.FromResult(element.TextContent.Trim());
 
-        /// <summary>Evaluates "() => this.prop", "() => arguments[0].prop" or a getAttribute('name') call on them.</summary>
+        /// <summary>
+        /// Evaluates "e => e.prop" or "e => e.getAttribute('name')", called with the element as its first
+        /// argument as the browser does. An arrow function's "this" is the page's global object, whose
+        /// element properties are undefined and which has no element methods; it has no "arguments".
+        /// </summary>
         public Task<T> EvaluateFunctionAsync<T>(string script, params object[] args)
         {
             Match m = FunctionForm.Match(script ?? "");
-            IElement target = m.Groups[1].Value == "this" ? element : (args.Length > 0 ? args[0] as HtmlElement : null)?.element;
-            if (!m.Success || target == null)
+            bool onElement = m.Success && m.Groups[1].Value != "" && m.Groups[2].Value == m.Groups[1].Value;
+            if (!onElement && m.Success && m.Groups[2].Value == "this" && !m.Groups[4].Success)
+                return Task.FromResult(default(T));
+            if (!onElement)
                 throw new InvalidOperationException("Evaluation failed: " + script);
             object value;
-            switch (m.Groups[2].Value)
+            switch (m.Groups[3].Value)
             {
-                case "getAttribute" when m.Groups[3].Success: value = target.GetAttribute(m.Groups[3].Value); break;
-                case "innerHTML": value = target.InnerHtml; break;
-                case "innerText": value = target.TextContent.Trim(); break;
-                case "href": value = (target as IHtmlAnchorElement)?.Href; break;
+                case "getAttribute" when m.Groups[4].Success: value = element.GetAttribute(m.Groups[5].Value); break;
+                case "innerHTML": value = element.InnerHtml; break;
+                case "innerText": value = element.TextContent.Trim(); break;
+                case "href": value = (element as IHtmlAnchorElement)?.Href; break;
                 default: throw new InvalidOperationException("Evaluation failed: " + script);
             }
             return Task.FromResult((T)value);
