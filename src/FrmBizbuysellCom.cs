@@ -64,14 +64,14 @@ namespace Obsalin
             elementOutput = await WebView2Helper.FindElementSafe(this.Driver, "td.project-description", true);
             if (elementOutput != null)
             {
-              html = await elementOutput.EvaluateFunctionAsync<string>("() => this.innerHTML", html);
+              html = await elementOutput.EvaluateFunctionAsync<string>("e => e.innerText", html);
               tmpDetail.ExtId = html.ExtractNumber();
             }
             pos = 7;
             elementOutput = await WebView2Helper.FindElementSafe(this.Driver, "label.project-name", true);
             if (elementOutput != null)
             {
-              tmpDetail.Phone = await elementOutput.EvaluateFunctionAsync<string>("() => this.getAttribute('title')", elementOutput);
+              tmpDetail.Phone = await elementOutput.EvaluateFunctionAsync<string>("e => e.getAttribute('title')", elementOutput);
               tmpDetail.Phone = tmpDetail.Phone.GetAfter(Module1.SERT("\uE814\uE805\uE80C\uE85A", 797632608)).ReplaceByEmpty(new string[4]
               {
                 Module1.SERT("镮", 2074252611),
@@ -84,7 +84,7 @@ namespace Obsalin
             elementOutput = await WebView2Helper.FindElementSafe(this.Driver, "a.business-username", true);
             if (elementOutput != null)
             {
-              tmpDetail.Address = await elementOutput.EvaluateFunctionAsync<string>("() => arguments[0].href", elementOutput);
+              tmpDetail.Address = await elementOutput.EvaluateFunctionAsync<string>("e => e.href", elementOutput);
               tmpDetail.Address = StringHelper.GetBetween(tmpDetail.Address, Module1.SERT("说许", 983534469), Module1.SERT("亶", 373706384))
                 .Replace(Module1.SERT("侖侁俰", 1891848115), Module1.SERT("\uE8D3", 644737279))
                 .Replace(Module1.SERT("ꫢꫵꪤ", 1017096903), Module1.SERT("ㆯ", 1023422851))
@@ -94,11 +94,11 @@ namespace Obsalin
                   Module1.SERT("\uF229\uF22F", 1185411708),
                   Module1.SERT("", 1704611139),
                   Module1.SERT("", 873130245)
-                }).TrimEnd().TrimEnd(new char[1]{ ',' }).TrimEnd(new char[1]{ 's' }).TrimEnd().TrimEnd(new char[1]{ ',' });
+                }).TrimEnd().TrimEnd(new char[1]{ ',' }).TrimEnd().TrimEnd(new char[1]{ ',' });
             }
             elementOutput = await WebView2Helper.FindElementSafe(this.Driver, "span.business-name", true);
             if (elementOutput != null)
-              tmpDetail.Website = await elementOutput.EvaluateFunctionAsync<string>("() => this.innerHTML", elementOutput);
+              tmpDetail.Website = await elementOutput.EvaluateFunctionAsync<string>("e => e.innerHTML", elementOutput);
             elementOutput = await WebView2Helper.FindElementSafe(this.Driver, "td.location", true);
             if (elementOutput != null)
               tmpDetail.LocatedIn = await elementOutput.GetInnerTextAsync();
@@ -108,7 +108,7 @@ namespace Obsalin
               await Task.Delay(5000);
               elementOutput = await WebView2Helper.FindElementSafe(this.Driver, "h1.contact-title", true);
               if (elementOutput != null)
-                tmpDetail.Website = await elementOutput.EvaluateFunctionAsync<string>("() => this.innerText", elementOutput);
+                tmpDetail.Website = await elementOutput.EvaluateFunctionAsync<string>("e => e.innerText", elementOutput);
               elementOutput = await WebView2Helper.FindElementSafe(this.Driver, "abbr.contact-phone", true);
               if (elementOutput != null)
                 tmpDetail.Username = await elementOutput.GetInnerTextAsync();

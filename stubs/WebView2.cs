@@ -1,6 +1,7 @@
 // Stand-in for the WebView2 browser control and the WebView2.DevTools.Dom library: both need Edge on
 // Windows. It loads the page at a file: or http: URL, parses it with AngleSharp and answers the DOM
-// calls that the program makes on it; it runs no script and draws no page.
+// calls that the program makes on it; of scripts it evaluates only "e => e.prop" on an element, and it
+// draws no page.
 using AngleSharp;
 using AngleSharp.Dom;
 using AngleSharp.Html.Dom;

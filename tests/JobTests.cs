@@ -27,7 +27,7 @@ namespace Obsalin.Tests
             Directory.CreateDirectory(dir);
             string contact = Page(dir, "contact4711.html", "<h1 class='contact-title'>Bakery Contact</h1><abbr class='contact-phone'>bakery_owner</abbr>");
             string bakery = Page(dir, "bakery.html", "<label class='project-name' title='5551234567'>Main Street Bakery</label><table><tr>"
-                + "<td class='project-description'>" + contact + "</td><td class='location'>Austin, TX</td></tr></table>"
+                + "<td class='project-description'><a href='" + contact + "'>" + contact + "</a></td><td class='location'>Austin, TX</td></tr></table>"
                 + "<a class='business-username' href='seller.html'>seller</a><span class='business-name'>Bakery LLC</span>");
             // Its phone doesn't start with the initials, so the filter drops it and the lead has none.
             string shop = Page(dir, "shop.html", "<label class='project-name' title='6661234567'>Corner Shop</label><table><tr><td class='location'>Dallas</td></tr></table>");
