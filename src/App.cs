@@ -16,6 +16,7 @@ namespace Obsalin
     public class TranslationText : Sunny.UI.BaseConfig<TranslationText>
     {
         public string RunningScrape { get; set; } = "Collecting details...";
+        public string GetList { get; set; } = "Get list";
         public string GetDetail { get; set; } = "Get detail";
         public string DuplicateData { get; set; } = "Already collected";
         public string Completed { get; set; } = "Collection completed";

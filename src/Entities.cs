@@ -23,7 +23,6 @@ namespace Obsalin.Entities
         public string Country { get; set; }
         public string Website { get; set; }
         public string LocatedIn { get; set; }
-        public string Username { get; set; }
         public string Search { get; set; }
         public string Category { get; set; }
         public int Progres { get; set; }

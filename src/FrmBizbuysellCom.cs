@@ -56,7 +56,7 @@ namespace Obsalin
           Lead searchOutput = this.Result.Datas.Where<Lead>(x => x.Url == tmpDetail.Url).FirstOrDefault<Lead>();
           if (searchOutput != null)
           {
-            this.AddLog(string.Format("複製:", (object) pos, (object) tmpDetail.Url, (object) BaseConfig<CT>.Current.DuplicateData), Module1.SERT("习乇乏乆", 101469737), true);
+            this.AddLog(string.Format("複製:{0} {1} {2}", (object) pos, (object) tmpDetail.Url, (object) BaseConfig<CT>.Current.DuplicateData), Module1.SERT("习乇乏乆", 101469737), true);
             this.Session.Targets.RemoveAll(x => x.Url == tmpDetail.Url);
           }
           else
@@ -111,7 +111,7 @@ namespace Obsalin
                 tmpDetail.Website = await elementOutput.EvaluateFunctionAsync<string>("e => e.innerText", elementOutput);
               elementOutput = await WebView2Helper.FindElementSafe(this.Driver, "abbr.contact-phone", true);
               if (elementOutput != null)
-                tmpDetail.Username = await elementOutput.GetInnerTextAsync();
+                tmpDetail.Phone2 = await elementOutput.GetInnerTextAsync();
             }
             pos = 17;
             if (string.IsNullOrEmpty(tmpDetail.Name))
@@ -214,7 +214,7 @@ namespace Obsalin
             pos = 20;
             this.Session.Targets.RemoveAll(x => x.Url == tmpDetail.Url);
             this.Result.AddData(tmpDetail);
-            this.Session.LastUpdate = DateTime.Now;
+            this.Session.LastUpdate = DateTime.UtcNow;
             this.SaveSession(false);
             this.FrmMenu.Accounts(this.Account, this.Result.Datas.Count.ToString());
             pos = 21;
@@ -234,7 +234,7 @@ namespace Obsalin
         this.StopScrape();
         this.timerSaveSetting.Enabled = false;
         this.Session.LastProcess = Module1.SERT("", 996124856);
-        this.Session.LastUpdate = DateTime.Now;
+        this.Session.LastUpdate = DateTime.UtcNow;
         this.SaveSession(false);
         pos = 25;
         int timeout = 10000;
@@ -245,14 +245,15 @@ namespace Obsalin
           await Task.Delay(100);
         }
         pos = 26;
-        this.Browser.WebView.CoreWebView2.Navigate(lastUrl);
+        if (!string.IsNullOrEmpty(lastUrl))
+          this.Browser.WebView.CoreWebView2.Navigate(lastUrl);
         string toast = BaseConfig<CT>.Current.Completed;
         this.AddLog(toast, "時間:", true);
         this.ShowSuccessDialog(toast, true);
       }
       catch (Exception ex)
       {
-        this.AddLog(string.Format("啟動執行緒:{0}", (object) pos, (object) ex.Message), Module1.SERT("箏箸箸箥箸", 1781038026), true);
+        this.AddLog(string.Format("啟動執行緒:{0} {1}", (object) pos, (object) ex.Message), Module1.SERT("箏箸箸箥箸", 1781038026), true);
       }
     }
   }

@@ -133,7 +133,7 @@ namespace Obsalin
             IsSaveOnlyHasPhone.Text = ct.IsSaveOnlyHasPhone;
 
             LblInterval.Text = ct.Interval;
-            LblIntervalList.Text = ct.GetDetail;
+            LblIntervalList.Text = ct.GetList;
             LblIntervalNextPage.Text = ct.NextPage;
             LblIntervalDetail.Text = ct.GetDetail;
 

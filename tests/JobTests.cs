@@ -25,7 +25,7 @@ namespace Obsalin.Tests
             string dir = Path.Combine(Path.GetTempPath(), "obsalin-job");
             if (Directory.Exists(dir)) Directory.Delete(dir, true);
             Directory.CreateDirectory(dir);
-            string contact = Page(dir, "contact4711.html", "<h1 class='contact-title'>Bakery Contact</h1><abbr class='contact-phone'>bakery_owner</abbr>");
+            string contact = Page(dir, "contact4711.html", "<h1 class='contact-title'>Bakery Contact</h1><abbr class='contact-phone'>5559876543</abbr>");
             string bakery = Page(dir, "bakery.html", "<label class='project-name' title='5551234567'>Main Street Bakery</label><table><tr>"
                 + "<td class='project-description'><a href='" + contact + "'>" + contact + "</a></td><td class='location'>Austin, TX</td></tr></table>"
                 + "<a class='business-username' href='seller.html'>seller</a><span class='business-name'>Bakery LLC</span>");
@@ -56,8 +56,8 @@ namespace Obsalin.Tests
                 await WaitFor(() => session.IsProcessing ? null : session);
 
                 Lead lead = session.Results.Single(r => r.Url == bakery);
-                Assert.Equal(("Main Street Bakery", "15551234567", "4711", "Bakery Contact", "bakery_owner", "Austin, TX", "USA", 2),
-                    (lead.Name, lead.Phone, lead.ExtId, lead.Website, lead.Username, lead.LocatedIn, lead.Country, lead.Progres));
+                Assert.Equal(("Main Street Bakery", "15551234567", "4711", "Bakery Contact", "15559876543", "Austin, TX", "USA", 2),
+                    (lead.Name, lead.Phone, lead.ExtId, lead.Website, lead.Phone2, lead.LocatedIn, lead.Country, lead.Progres));
                 Assert.Equal(new[] { known, bakery }, session.Results.Select(r => r.Url));
                 Assert.Equal((1, 1), (session.JmlInsert, session.JmlIgnored));
                 Assert.Empty(session.Targets);
