@@ -62,7 +62,7 @@ namespace Obsalin
             FilterPhoneInitial.TextChanged += FilterPhoneInitial_TextChanged;
             IsSaveOnlyHasPhone.CheckedChanged += IsSaveOnlyHasPhone_CheckedChanged;
             BtnReset.Click += BtnReset_Click;
-            Load += FrmZooplaCoUkSetting_Load;
+            Load += FrmBizbuysellComSetting_Load;
 
             ClientSize = new Size(600, 540);
             StartPosition = FormStartPosition.CenterParent;
