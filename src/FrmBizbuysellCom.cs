@@ -29,7 +29,7 @@ namespace Obsalin
           this.pl.Total = total;
         }));
         pos = 2;
-        foreach (LeadTarget detail in this.Session.Targets.ToList<LeadTarget>())
+        foreach (LeadTarget detail in this.Session.Targets.ToList())
         {
           if (!this.Session.IsProcessing)
             return;
@@ -37,12 +37,12 @@ namespace Obsalin
           Lead tmpDetail = detail.Adapt<Lead>();
           ++index;
           lastUrl = tmpDetail.Url;
-          this.AddLog(string.Format(Module1.SERT("", 500982800), (object) BaseConfig<CT>.Current.GetDetail, (object) index, (object) total, (object) tmpDetail.Name), Module1.SERT("뺔뺳뺻뺲", 105037533), true);
+          this.AddLog(string.Format(Module1.SERT("", 500982800), BaseConfig<CT>.Current.GetDetail, index, total, tmpDetail.Name), Module1.SERT("뺔뺳뺻뺲", 105037533), true);
           await this.Browser.NavigateAndWaitAsync(tmpDetail.Url, 30000);
           await Task.Delay(500);
           if (!this.Session.IsProcessing)
             return;
-          tmpDetail.Name = (string) null;
+          tmpDetail.Name = null;
           string html = "";
           pos = 4;
           HtmlElement elementOutput = await WebView2Helper.FindElementSafe(this.Driver, "label.project-name", true);
@@ -53,10 +53,10 @@ namespace Obsalin
               tmpDetail.Name = StringHelper.GetBetween(tmpDetail.Name, Module1.SERT("猛", 1590260497), Module1.SERT("ꃎ", 1633198276));
           }
           pos = 5;
-          Lead searchOutput = this.Result.Datas.Where<Lead>(x => x.Url == tmpDetail.Url).FirstOrDefault<Lead>();
+          Lead searchOutput = this.Result.Datas.Where(x => x.Url == tmpDetail.Url).FirstOrDefault();
           if (searchOutput != null)
           {
-            this.AddLog(string.Format("複製:{0} {1} {2}", (object) pos, (object) tmpDetail.Url, (object) BaseConfig<CT>.Current.DuplicateData), Module1.SERT("习乇乏乆", 101469737), true);
+            this.AddLog(string.Format("複製:{0} {1} {2}", pos, tmpDetail.Url, BaseConfig<CT>.Current.DuplicateData), Module1.SERT("习乇乏乆", 101469737), true);
             this.Session.Targets.RemoveAll(x => x.Url == tmpDetail.Url);
           }
           else
@@ -148,7 +148,7 @@ namespace Obsalin
                 if (searchObjectPhone == phoneCode)
                   tmpDetail.Phone = tmpDetail.Phone.GetAfter(searchObjectPhone);
                 else
-                  tmpDetail.Phone = (string) null;
+                  tmpDetail.Phone = null;
               }
             }
             if (!string.IsNullOrEmpty(tmpDetail.Phone2))
@@ -162,7 +162,7 @@ namespace Obsalin
                 if (searchObjectPhone2 == phoneCode)
                   tmpDetail.Phone2 = tmpDetail.Phone2.GetAfter(searchObjectPhone2);
                 else
-                  tmpDetail.Phone2 = (string) null;
+                  tmpDetail.Phone2 = null;
               }
             }
             pos = 18;
@@ -205,11 +205,11 @@ namespace Obsalin
             if (!string.IsNullOrEmpty(tmpDetail.Phone2))
               tmpDetail.Phone2 = StringHelper.FormatPhone(tmpDetail.Phone2, this.Session.Cfg.PhoneFormat, this.Session.Cfg.FilterPhoneInitial);
             if (tmpDetail.Phone == tmpDetail.Phone2)
-              tmpDetail.Phone2 = (string) null;
+              tmpDetail.Phone2 = null;
             if (string.IsNullOrEmpty(tmpDetail.Phone))
             {
               tmpDetail.Phone = tmpDetail.Phone2;
-              tmpDetail.Phone2 = (string) null;
+              tmpDetail.Phone2 = null;
             }
             pos = 20;
             this.Session.Targets.RemoveAll(x => x.Url == tmpDetail.Url);
@@ -221,7 +221,7 @@ namespace Obsalin
             this.Invoke(new Action(() => ++this.Progres.Value));
             pos = 22;
             if (this.Session.IsDebug)
-              this.AddLog(JsonConvert.SerializeObject((object) tmpDetail), "時間:", true);
+              this.AddLog(JsonConvert.SerializeObject(tmpDetail), "時間:", true);
             if (!this.Session.IsProcessing)
               return;
           }
@@ -240,7 +240,7 @@ namespace Obsalin
         int timeout = 10000;
         for (int i = 0; i < timeout / 100; ++i)
         {
-          if (this.Result.Datas.Where<Lead>(x => x.Progres < 2).Count<Lead>() == 0)
+          if (this.Result.Datas.Where(x => x.Progres < 2).Count() == 0)
             break;
           await Task.Delay(100);
         }
@@ -253,7 +253,7 @@ namespace Obsalin
       }
       catch (Exception ex)
       {
-        this.AddLog(string.Format("啟動執行緒:{0} {1}", (object) pos, (object) ex.Message), Module1.SERT("箏箸箸箥箸", 1781038026), true);
+        this.AddLog(string.Format("啟動執行緒:{0} {1}", pos, ex.Message), Module1.SERT("箏箸箸箥箸", 1781038026), true);
       }
     }
   }
