@@ -188,10 +188,8 @@ namespace Obsalin
 		{
 			Username = "";
 			Password = "";
-			var encodedPhoneFormat = "";
-			PhoneFormat = Module1.SERT(encodedPhoneFormat, 599810863);
-			string encodedPhoneInitial = "⨣⨪⨤⨪⨥⨪⨦";
-			FilterPhoneInitial = Module1.SERT(encodedPhoneInitial, 339749393);
+			PhoneFormat = Module1.SERT("", 599810863);
+			FilterPhoneInitial = Module1.SERT("⨣⨪⨤⨪⨥⨪⨦", 339749393);
 			IsSaveOnlyHasPhone = false;
 			IntervalListMin = 1;
 			IntervalListMax = 5;
@@ -199,8 +197,7 @@ namespace Obsalin
 			IntervalNextPageMax = 5;
 			IntervalDetailMin = 1;
 			IntervalDetailMax = 5;
-			var encodedFilterUrls = "";
-			FilterUrls = Module1.SERT(encodedFilterUrls, 1724052563);
+			FilterUrls = Module1.SERT("", 1724052563);
 		}
 	}
 }

@@ -155,10 +155,9 @@ namespace Obsalin
                 Session.Cfg.FilterPhoneInitial = FilterPhoneInitial.Text;
                 if (string.IsNullOrEmpty(PhoneFormat.Text) == false && string.IsNullOrEmpty(FilterPhoneInitial.Text) == false)
                 {
-                    string inputStr = PhoneFormat.Text;
                     string fromSlug = SERT("服", 1877370661);
                     string toSlug = SERT("楾", 1566665047);
-                    string phoneFormat = GetBetween(inputStr, fromSlug, toSlug);
+                    string phoneFormat = GetBetween(PhoneFormat.Text, fromSlug, toSlug);
 
                     if (string.IsNullOrEmpty(FilterPhoneInitial.Text) == false)
                     {
