@@ -157,7 +157,7 @@ namespace Obsalin
                 {
                     string fromSlug = SERT("服", 1877370661);
                     string toSlug = SERT("楾", 1566665047);
-                    string phoneFormat = GetBetween(PhoneFormat.Text, fromSlug, toSlug);
+                    string phoneCode = GetBetween(PhoneFormat.Text, fromSlug, toSlug);
 
                     if (string.IsNullOrEmpty(FilterPhoneInitial.Text) == false)
                     {
@@ -165,7 +165,7 @@ namespace Obsalin
                         List<string> lst = new List<string>();
                         foreach (string item in PhoneInitialArr)
                         {
-                            lst.Add(phoneFormat + item + SERT("釶釶", 1787138446));
+                            lst.Add(phoneCode + item + SERT("釶釶", 1787138446));
                         }
                         lstPhoneInitial = string.Join(SERT("㒒㒞", 1696150718), lst);
                     }
