@@ -43,7 +43,7 @@ namespace Obsalin
           if (!this.Session.IsProcessing)
             return;
           tmpDetail.Name = null;
-          string html = "";
+          string contactUrl = "";
           pos = 4;
           HtmlElement elementOutput = await WebView2Helper.FindElementSafe(this.Driver, "label.project-name", true);
           if (elementOutput != null)
@@ -64,8 +64,8 @@ namespace Obsalin
             elementOutput = await WebView2Helper.FindElementSafe(this.Driver, "td.project-description", true);
             if (elementOutput != null)
             {
-              html = await elementOutput.EvaluateFunctionAsync<string>("e => e.innerText", html);
-              tmpDetail.ExtId = html.ExtractNumber();
+              contactUrl = await elementOutput.EvaluateFunctionAsync<string>("e => e.innerText", contactUrl);
+              tmpDetail.ExtId = contactUrl.ExtractNumber();
             }
             pos = 7;
             elementOutput = await WebView2Helper.FindElementSafe(this.Driver, "label.project-name", true);
@@ -102,9 +102,9 @@ namespace Obsalin
             elementOutput = await WebView2Helper.FindElementSafe(this.Driver, "td.location", true);
             if (elementOutput != null)
               tmpDetail.LocatedIn = await elementOutput.GetInnerTextAsync();
-            if (!string.IsNullOrEmpty(html))
+            if (!string.IsNullOrEmpty(contactUrl))
             {
-              await this.Browser.NavigateAndWaitAsync(html, 30000);
+              await this.Browser.NavigateAndWaitAsync(contactUrl, 30000);
               await Task.Delay(5000);
               elementOutput = await WebView2Helper.FindElementSafe(this.Driver, "h1.contact-title", true);
               if (elementOutput != null)
